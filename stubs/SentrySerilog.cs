@@ -1,0 +1,56 @@
+// Replacement for the package Sentry.Serilog, which no registry serves: a Serilog sink that hands
+// events and breadcrumbs on to the error tracker's SDK (the package Sentry).
+using System;
+using Sentry;
+using Serilog.Configuration;
+using Serilog.Core;
+using Serilog.Events;
+
+namespace Serilog
+{
+    public class SentrySerilogOptions : SentryOptions
+    {
+        public LogEventLevel MinimumBreadcrumbLevel { get; set; }
+        public LogEventLevel MinimumEventLevel { get; set; }
+    }
+
+    public static class SentrySinkExtensions
+    {
+        public static LoggerConfiguration Sentry(
+            this LoggerSinkConfiguration loggerConfiguration, Action<SentrySerilogOptions> configure)
+        {
+            var options = new SentrySerilogOptions();
+            configure(options);
+            return loggerConfiguration.Sink(new SentrySink(options, SentrySdk.Init(options)));
+        }
+
+        private sealed class SentrySink : ILogEventSink, IDisposable
+        {
+            private readonly SentrySerilogOptions _options;
+            private readonly IDisposable _sdk;
+
+            public SentrySink(SentrySerilogOptions options, IDisposable sdk)
+            {
+                _options = options;
+                _sdk = sdk;
+            }
+
+            public void Emit(LogEvent logEvent)
+            {
+                var message = logEvent.RenderMessage();
+                // Serilog counts from Verbose; the SDK from Debug, its breadcrumbs from Debug at -1.
+                var level = (int)logEvent.Level;
+                if (logEvent.Level >= _options.MinimumEventLevel)
+                    SentrySdk.CaptureEvent(new SentryEvent(logEvent.Exception)
+                        { Message = message, Level = (SentryLevel)Math.Max(0, level - 1) });
+                if (logEvent.Level >= _options.MinimumBreadcrumbLevel)
+                    SentrySdk.AddBreadcrumb(message, level: (BreadcrumbLevel)Math.Max(-1, level - 2));
+            }
+
+            public void Dispose()
+            {
+                _sdk.Dispose();
+            }
+        }
+    }
+}
